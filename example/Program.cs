@@ -90,7 +90,7 @@ class Program
         foreach (EnemyCar car in UnityEngine.Object.FindObjectsOfType<EnemyCar>())
             Console.WriteLine(car.gameObject.name + " stands at " + car.transform.position);
         Vector3 facing = tip.transform.rotation * Vector3.forward;
-        Console.WriteLine($"The bucket tip turned {Math.Atan2(facing.x, facing.z) * 180 / Math.PI:F1} degrees");
+        Console.WriteLine($"The bucket tip turned {Math.Atan2(-facing.y, facing.z) * 180 / Math.PI:F1} degrees");
         Console.WriteLine(moneyText.text);
         foreach (AimPoser.Pose pose in aiming.aimPoser.poses)
             Console.WriteLine($"Pose {pose.name} weight {aiming.animator.GetFloat(pose.name):F2}");

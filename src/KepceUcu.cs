@@ -83,7 +83,7 @@ public class KepceUcu : MonoBehaviour
             {
                 return;
             }
-            else if (angle < minAngle && counterKey)
+            else if (angle < minAngle && inputDir < 0)
             {
                 return;
             }
@@ -94,7 +94,7 @@ public class KepceUcu : MonoBehaviour
 
                 // spinDirection flips only the visible rotation; angle keeps the unflipped value,
                 // so the limits are in input terms.
-                transform.Rotate(Vector3.up, spinAngle * spinDirection, Space.Self);
+                transform.Rotate(AxisToVector3(), spinAngle * spinDirection, Space.Self);
                 angle += spinAngle;
             }
         }
@@ -104,7 +104,7 @@ public class KepceUcu : MonoBehaviour
             // first turns toward minAngle.
             float spinAngle = (autoSpinDirection ? 1 : -1) * Time.fixedDeltaTime * 30f;
 
-            transform.Rotate(Vector3.up, spinAngle * spinDirection, Space.Self);
+            transform.Rotate(AxisToVector3(), spinAngle * spinDirection, Space.Self);
             angle += spinAngle;
 
             // Reversing after passing a limit makes it swing between minAngle and maxAngle.

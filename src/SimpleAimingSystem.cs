@@ -32,7 +32,7 @@ public class SimpleAimingSystem : MonoBehaviour {
 	void Start () {
 		// Disabling the IK components for manual control (Their Update calls are called from inside this script in the correct order)
 		aim.Disable();
-		head.Disable();
+		if (head != null) head.Disable();
 	}
 
 	// LateUpdate is called once per frame after the Animator has been applied

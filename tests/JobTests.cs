@@ -168,19 +168,18 @@ public class KepceUcuTests : Scene
     {
         Send(tip, "FixedUpdate", null, fixedSteps);
         Vector3 facing = tip.transform.rotation * Vector3.forward;
-        return (float)Math.Round(Math.Atan2(facing.x, facing.z) * 180 / Math.PI, 3);
+        return (float)Math.Round(Math.Atan2(-facing.y, facing.z) * 180 / Math.PI, 3);
     }
 
     [Fact]
     public void KeysTurnItThirtyDegreesASecondAndClockwiseWins()
     {
         tip.maxAngle = 90;
-        CrossPlatformInputManager.SetKeyDown(KeyCode.E);
         CrossPlatformInputManager.SetKeyDown(KeyCode.Q);
-        Assert.Equal(6, TurnedAfter(10));
+        Assert.Equal(-1.2f, TurnedAfter(5));
 
-        CrossPlatformInputManager.SetKeyUp(KeyCode.E);
-        Assert.Equal(3, TurnedAfter(5));
+        CrossPlatformInputManager.SetKeyDown(KeyCode.E);
+        Assert.Equal(4.8f, TurnedAfter(10));
     }
 
     [Fact]
@@ -295,8 +294,10 @@ public class AimingTests : Scene
     }
 
     [Fact]
-    public void WithoutATargetWarnsAndChangesNothing()
+    public void WithoutATargetOrHeadWarnsAndChangesNothing()
     {
+        aiming.head = null;
+        Send(aiming, "Start");
         Send(aiming, "LateUpdate");
 
         Assert.Contains("Warning: No aiming target", log.ToString());
