@@ -4,7 +4,7 @@ public class KepceDizController : MonoBehaviour
 {
     public float yDistance = 1;
 
-    int[] index;
+    int[] levelLimits;
 
     int[] triggerCounts;
 
@@ -16,20 +16,20 @@ public class KepceDizController : MonoBehaviour
     void Start()
     {
         // Each entry is how many objects one level must hold: level 0 needs 2, level 1 needs 1.
-        index = new int[2] { 2, 1 };
+        levelLimits = new int[2] { 2, 1 };
 
-        triggerCounts = new int[index.Length];
-        triggers = new KepceDizTrigger[index.Length];
+        triggerCounts = new int[levelLimits.Length];
+        triggers = new KepceDizTrigger[levelLimits.Length];
 
-        for (int i = 0; i < index.Length; i++)
+        for (int i = 0; i < levelLimits.Length; i++)
         {
             GameObject go = Instantiate(normalTrigger);
-            // Level i sits yDistance * i above this object, and its x scale grows by index - 1, so
+            // Level i sits yDistance * i above this object, and its x scale grows by limit - 1, so
             // the 2-object level is one unit wider.
             go.transform.position = transform.position + Vector3.up * yDistance * i;
-            go.transform.localScale += Vector3.right * (index[i] - 1);
+            go.transform.localScale += Vector3.right * (levelLimits[i] - 1);
             triggers[i] = go.GetComponent<KepceDizTrigger>();
-            triggers[i].overlapLimit = index[i];
+            triggers[i].overlapLimit = levelLimits[i];
         }
     }
 
@@ -45,7 +45,7 @@ public class KepceDizController : MonoBehaviour
         {
             // An object counted in two adjacent levels is taken off the upper level's count, so
             // one object cannot fill both.
-            for (int i = 0; i < index.Length - 1; i++)
+            for (int i = 0; i < levelLimits.Length - 1; i++)
             {
                 foreach (GameObject go in triggers[i].overlappingObjects)
                 {
