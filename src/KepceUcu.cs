@@ -110,11 +110,11 @@ public class KepceUcu : MonoBehaviour
             // Reversing after passing a limit makes it swing between minAngle and maxAngle.
             if(angle < minAngle)
             {
-                autoSpinDirection = (true);
+                autoSpinDirection = true;
             }
             else if(angle > maxAngle)
             {
-                autoSpinDirection = (false);
+                autoSpinDirection = false;
             }
         }
     }
